@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Cthuvien
+{
+    public class DR_nhapW : Control
+    {
+    }
+}

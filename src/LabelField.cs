@@ -1,0 +1,9 @@
+using Infragistics.Win.UltraWinEditors;
+
+namespace Cthuvien
+{
+    public class LabelField : UltraTextEditor
+    {
+        public string ktc = "";
+    }
+}

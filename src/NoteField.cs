@@ -1,0 +1,8 @@
+using Infragistics.Win.UltraWinEditors;
+
+namespace Cthuvien
+{
+    public class NoteField : UltraTextEditor
+    {
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Infragistics controls (Infragistics.Win.UltraWinMaskedEdit): only the members
+// the library calls.
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+    public enum EditAsType { String }
+
+    public class UltraMaskedEdit : MaskedTextBox
+    {
+        private Appearance appearance = new Appearance();
+        private string inputMask = "";
+        public Appearance Appearance
+        {
+            get { return appearance; }
+            set { appearance = value; value.P_GAN(this, b_canh => TextAlign = b_canh); }
+        }
+        public MaskMode ClipMode = MaskMode.Raw;
+        public EditAsType EditAs = EditAsType.String;
+
+        /// <summary>
+        /// "{LOC}dd/mm/yyyy" becomes the mask "00/00/0000": d, m, y and n take a digit, any other
+        /// character stands as a literal. Text keeps prompts and literals, so an empty date reads
+        /// "  /  /    ".
+        /// </summary>
+        public string InputMask
+        {
+            get { return inputMask; }
+            set
+            {
+                inputMask = value;
+                string b_mask = "";
+                foreach (char b_c in value.Replace("{LOC}", ""))
+                    b_mask += "dmyn".IndexOf(b_c) >= 0 ? "0" : "\\" + b_c;
+                TextMaskFormat = MaskFormat.IncludePromptAndLiterals;
+                Mask = b_mask;
+            }
+        }
+    }
+}
