@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinEditors
         public Appearance Appearance
         {
             get { return appearance; }
-            set { appearance = value; value.P_GAN(this, b_canh => TextAlign = b_canh); }
+            set { appearance = value; ForeColor = value.ForeColor; TextAlign = value.TextHAlign(); }
         }
     }
 
@@ -23,7 +23,7 @@ namespace Infragistics.Win.UltraWinEditors
         public Appearance Appearance
         {
             get { return appearance; }
-            set { appearance = value; value.P_GAN(this, b_canh => TextAlign = b_canh); }
+            set { appearance = value; ForeColor = value.ForeColor; TextAlign = value.TextHAlign(); }
         }
         public char PromptChar = '_';
         public NumericType NumericType = NumericType.Double;

@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
         public Appearance Appearance
         {
             get { return appearance; }
-            set { appearance = value; value.P_GAN(this, b_canh => TextAlign = b_canh); }
+            set { appearance = value; ForeColor = value.ForeColor; TextAlign = value.TextHAlign(); }
         }
         public MaskMode ClipMode = MaskMode.Raw;
         public EditAsType EditAs = EditAsType.String;

@@ -10,11 +10,10 @@ namespace Infragistics.Win
         public string TextHAlignAsString = "Left";
         public Color ForeColor = Color.Empty;
 
-        // Gives the editors' setters the colour and the horizontal alignment.
-        internal void P_GAN(Control b_ctr, Action<HorizontalAlignment> b_canh)
+        // The alignment the editors' setters apply.
+        internal HorizontalAlignment TextHAlign()
         {
-            b_ctr.ForeColor = ForeColor;
-            b_canh((HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment), TextHAlignAsString));
+            return (HorizontalAlignment)Enum.Parse(typeof(HorizontalAlignment), TextHAlignAsString);
         }
     }
 
