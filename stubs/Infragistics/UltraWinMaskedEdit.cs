@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
         /// <summary>
         /// "{LOC}dd/mm/yyyy" becomes the mask "00/00/0000": d, m, y and n take a digit, any other
         /// character stands as a literal. Text keeps prompts and literals, so an empty date reads
-        /// "  /  /    ".
+        /// as blanks and slashes (Mono drops the trailing blanks), which Fb_NGAY_TRANG takes as empty.
         /// </summary>
         public string InputMask
         {
