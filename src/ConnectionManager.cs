@@ -253,7 +253,7 @@ namespace Cthuvien
             }
             /// <summary>
             /// Requires BTRAN to have set tran. Any non-empty ErrorText causes a rollback,
-            /// otherwise the transaction commits. Exceptions from Commit or Rollback are swallowed.
+            /// otherwise the transaction commits. A failed Commit is thrown like ErrorText.
             /// </summary>
             public void KTRAN()
             {
@@ -262,8 +262,9 @@ namespace Cthuvien
                     if (ErrorText != "") tran.Rollback(); // Quay lại trạng thái ban đầu
                     else tran.Commit(); //mọi thứ ngon lành thì xác nhận với CSDL
                 }
-                catch
+                catch (Exception ex)
                 {
+                    if (ErrorText == "") ErrorText = ex.Message;
                 }
                 finally
                 {
@@ -303,6 +304,7 @@ namespace Cthuvien
                 }
                 catch (Exception)
                 {
+                    if (Connection != null) Connection.Dispose();
                     throw new Exception(Helpers.GetErrorMessage("LOI_HT_MO_KN_DB"));
                 }
             }

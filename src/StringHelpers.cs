@@ -68,6 +68,7 @@ namespace Cthuvien
                     v_kq = v_kq + b_c;
             }
             // With no digits the result is "", and ExtractNumberValue then throws FormatException.
+            if (v_kq == ".") v_kq = "";
             if (v_kq != "")
             {
                 if (b_dau && v_chu.IndexOf('-') > -1 && double.Parse(v_kq) > 0) v_kq = "-" + v_kq;

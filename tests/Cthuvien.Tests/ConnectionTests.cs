@@ -29,13 +29,25 @@ public class ConnectionTests
     }
 
     [Fact]
-    public void Open_of_an_unknown_dns_and_BTRAN_before_Open_fail()
+    public void Open_of_an_unknown_dns_BTRAN_before_Open_and_a_failed_commit_fail()
     {
         var b_kn = new ConnectionManager.ckenh { dns = "KHONG_CO" };
 
         Assert.Equal("Chưa kết nối, không tạo được phiên làm việc", Assert.Throws<Exception>(() => b_kn.BTRAN()).Message);
         Assert.Equal("Lỗi mở kết nối cơ sở dữ liệu", Assert.Throws<Exception>(() => b_kn.Open()).Message);
+        // A Commit that fails reaches the caller instead of passing for committed.
+        b_kn.tran = new GiaoDichLoi();
+        Assert.Equal("mất kết nối", Assert.Throws<Exception>(() => b_kn.KTRAN()).Message);
         Assert.Equal(0, SessionData.dns_o.Rows.Count);
+    }
+
+    class GiaoDichLoi : IDbTransaction
+    {
+        public IDbConnection Connection { get { return null; } }
+        public IsolationLevel IsolationLevel { get { return IsolationLevel.Unspecified; } }
+        public void Commit() { throw new InvalidOperationException("mất kết nối"); }
+        public void Rollback() { }
+        public void Dispose() { }
     }
 
     [Fact]

@@ -46,6 +46,7 @@ public class ValueTests
         Assert.Equal("1234", StringHelpers.ExtractNumber("-12.34", false, false));
         Assert.Equal("0", StringHelpers.ExtractNumber("-0.0", true, true));
         Assert.Equal("", StringHelpers.ExtractNumber("abc", true, true));
+        Assert.Equal("", StringHelpers.ExtractNumber("a.b", true, true));
         Assert.Equal(-12.5, StringHelpers.ExtractNumberValue("-12.5", true, true));
         Assert.Throws<FormatException>(() => StringHelpers.ExtractNumberValue("abc", true, true));
 
