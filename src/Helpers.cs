@@ -36,7 +36,7 @@ namespace Cthuvien
         /// </summary>
         public static string AlphabetChar(int b_tt)
         {
-            const string c_ABC = "abcdefghigklmn";
+            const string c_ABC = "abcdefghijklmn";
             return c_ABC.Substring(b_tt, 1);
         }
         /// <summary>
