@@ -30,43 +30,38 @@ namespace Cthuvien
                     int b_n = b_dt.Rows.Count;
                     if (b_n == 0) return;
                     DataRow b_r,b_kdong;
-                    bool coD;
                     for (int b_dem = 0; b_dem < b_n; b_dem++)
                     {
 
                         b_kdong = b_dt.Rows[b_dem];
-                        coD = true;
-                        if (coD)
+                        b_r = b_kchuyen_ds.NewRow();
+                        b_r["dns"] = b_kdong["dns"];
+                        b_r["ma_dvi"] = b_kdong["ma_dvi"];
+                        b_r["loai"] = b_kdong["loai"];
+                        b_r["dbo"] = b_kdong["dbo"];
+                        b_r["nsd"] = b_kdong["nsd"];
+                        // "ORA" compares the raw ToString of "loai", while "MSSQL" goes
+                        // through chuyen.OBJ_S. A row of any other type is still added, but
+                        // with no "kn_s" value.
+                        if (b_kdong["loai"].ToString() == "ORA")
                         {
-                            b_r = b_kchuyen_ds.NewRow();
-                            b_r["dns"] = b_kdong["dns"];
-                            b_r["ma_dvi"] = b_kdong["ma_dvi"];
-                            b_r["loai"] = b_kdong["loai"];
-                            b_r["dbo"] = b_kdong["dbo"];
-                            b_r["nsd"] = b_kdong["nsd"];
-                            // "ORA" compares the raw ToString of "loai", while "MSSQL" goes
-                            // through chuyen.OBJ_S. A row of any other type is still added, but
-                            // with no "kn_s" value.
-                            if (b_kdong["loai"].ToString() == "ORA")
-                            {
-                                // Builds an Oracle descriptor from host, port and SID. For
-                                // example, ip H, port 1521 and db S give
-                                // "(HOST=H)(PORT=1521))(CONNECT_DATA=(SID=S)))".
-                                b_r["kn_s"] = "User ID=" + b_r["nsd"] + "; Password=" + b_kdong["pas"] + ";";
-                                b_r["kn_s"] = b_r["kn_s"] + "Data Source=(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)";
-                                b_r["kn_s"] = b_r["kn_s"] + "(HOST=" + b_kdong["ip"] + ")(PORT=" + b_kdong["port"] + "))";
-                                b_r["kn_s"] = b_r["kn_s"] + "(CONNECT_DATA=(SID=" + b_kdong["db"] + ")))";
-                            }
-                            else if (chuyen.OBJ_S(b_kdong["loai"]) == "MSSQL")
-                            {
-                                // The SQL Server string ignores "port". The password is appended
-                                // only when it is non-empty.
-                                b_r["kn_s"] = "User ID =" + b_r["nsd"] + "; Data Source=" + b_kdong["ip"] + "; Initial Catalog=" + b_kdong["db"] + ";";
-                                if (chuyen.OBJ_S(b_kdong["pas"]) != "") b_r["kn_s"] = b_r["kn_s"] + " Password=" + b_kdong["pas"] + ";";
-
-                            }
-                            b_kchuyen_ds.Rows.Add(b_r);
+                            // Builds an Oracle descriptor from host, port and SID. For
+                            // example, ip H, port 1521 and db S give
+                            // "(HOST=H)(PORT=1521))(CONNECT_DATA=(SID=S)))".
+                            b_r["kn_s"] = "User ID=" + b_r["nsd"] + "; Password=" + b_kdong["pas"] + ";";
+                            b_r["kn_s"] = b_r["kn_s"] + "Data Source=(DESCRIPTION=(ADDRESS=(PROTOCOL=TCP)";
+                            b_r["kn_s"] = b_r["kn_s"] + "(HOST=" + b_kdong["ip"] + ")(PORT=" + b_kdong["port"] + "))";
+                            b_r["kn_s"] = b_r["kn_s"] + "(CONNECT_DATA=(SID=" + b_kdong["db"] + ")))";
                         }
+                        else if (chuyen.OBJ_S(b_kdong["loai"]) == "MSSQL")
+                        {
+                            // The SQL Server string ignores "port". The password is appended
+                            // only when it is non-empty.
+                            b_r["kn_s"] = "User ID =" + b_r["nsd"] + "; Data Source=" + b_kdong["ip"] + "; Initial Catalog=" + b_kdong["db"] + ";";
+                            if (chuyen.OBJ_S(b_kdong["pas"]) != "") b_r["kn_s"] = b_r["kn_s"] + " Password=" + b_kdong["pas"] + ";";
+
+                        }
+                        b_kchuyen_ds.Rows.Add(b_r);
                     }
                     b_kchuyen_ds.AcceptChanges();
                 }
