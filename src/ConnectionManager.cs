@@ -238,8 +238,7 @@ namespace Cthuvien
                     dr["tg"] = DateTime.Now.ToString("yyyyMMddHHmmss");
                     dt.Rows.Add(dr);
                     dt.AcceptChanges();
-                    if (loai == "ORA") tran = ((System.Data.OracleClient.OracleConnection)Connection).BeginTransaction();
-                    else if (loai == "MSSQL") tran = ((System.Data.SqlClient.SqlConnection)Connection).BeginTransaction();
+                    if (loai == "ORA" || loai == "MSSQL") tran = Connection.BeginTransaction();
                 }
                 catch
                 {
