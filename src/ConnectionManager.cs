@@ -4,7 +4,6 @@ namespace Cthuvien
 {
     public partial class ConnectionManager
     {
-        private IDbConnection cnn = null;
         /// <summary>
         /// Rebuilds the session connection list SessionData.dns_c from configuration rows and keeps
         /// b_dt itself as SessionData.dns_api. The outer catch replaces every exception, including
