@@ -8,11 +8,9 @@ namespace Cthuvien
         /// </summary>
         public static bool P_KTRA_ASCII(string b_in)
         {
-            string f = b_in;
-            for (int i = 0; i < f.Length; i++)
+            for (int b_i = 0; b_i < b_in.Length; b_i++)
             {
-                char j = f[i];
-                if (j >= 128)
+                if (b_in[b_i] >= 128)
                 {
                     return false;
                 }
