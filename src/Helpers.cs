@@ -412,7 +412,7 @@ namespace Cthuvien
 
         public static void P_format(Infragistics.Win.UltraWinEditors.UltraComboEditor ctr)
         {
-            ctr.Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+            ctr.Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             ctr.Size = new System.Drawing.Size(ctr.Size.Width, 23);
             ctr.Text = "";
             ctr.DropDownStyle = DropDownStyle.DropDown;
@@ -426,7 +426,7 @@ namespace Cthuvien
         /// </summary>
         public static void P_format(UltraNumericEditor ctr)
         {
-            ctr.Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+            ctr.Font = new Font("Microsoft Sans Serif", 10.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             ctr.Size = new System.Drawing.Size(ctr.Size.Width, 23);
             ctr.PromptChar = ' ';
             ctr.NumericType = Infragistics.Win.UltraWinEditors.NumericType.Double;
