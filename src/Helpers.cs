@@ -85,46 +85,46 @@ namespace Cthuvien
         /// </summary>
         public static string GetErrorMessage(string b_ma_loi)
         {
-            string sQ = "";
+            string b_kq = "";
 
-            XmlDocument xD = new XmlDocument();
-            xD.XmlResolver = null;
+            XmlDocument b_xml = new XmlDocument();
+            b_xml.XmlResolver = null;
             try
             {
-                xD.Load(Application.StartupPath + "\\aptbao.xml");
-                foreach (XmlNode sNode in xD.SelectNodes("config/errors"))
+                b_xml.Load(Application.StartupPath + "\\aptbao.xml");
+                foreach (XmlNode b_nut in b_xml.SelectNodes("config/errors"))
                 {
-                    sQ = sNode.Attributes[b_ma_loi].Value;
+                    b_kq = b_nut.Attributes[b_ma_loi].Value;
                     break;
                 }
             }
             catch
             {
             }
-            return sQ;
+            return b_kq;
         }
         /// <summary>
         /// Same lookup as GetErrorMessage, but under config/messages.
         /// </summary>
         public static string GetNotice(string b_ma)
         {
-            string sQ = "";
+            string b_kq = "";
 
-            XmlDocument xD = new XmlDocument();
-            xD.XmlResolver = null;
+            XmlDocument b_xml = new XmlDocument();
+            b_xml.XmlResolver = null;
             try
             {
-                xD.Load(Application.StartupPath + "\\aptbao.xml");
-                foreach (XmlNode sNode in xD.SelectNodes("config/messages"))
+                b_xml.Load(Application.StartupPath + "\\aptbao.xml");
+                foreach (XmlNode b_nut in b_xml.SelectNodes("config/messages"))
                 {
-                    sQ = sNode.Attributes[b_ma].Value;
+                    b_kq = b_nut.Attributes[b_ma].Value;
                     break;
                 }
             }
             catch
             {
             }
-            return sQ;
+            return b_kq;
         }
         /// <summary>
         /// Runs only when nhap is set or b_nh is true. An all-upper-case control Name marks the
